@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class CarCargoContainer : MonoBehaviour 
+{
+	public static CarCargoContainer Instance;
+
+	public GameObject Cargo;
+
+	public int MaxCargos = 1;
+
+	private int LoadedCaroes;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void Start() 
+	{
+		UpdateView ();
+	}
+
+	public bool isLoaded
+	{
+		get { return LoadedCaroes > 0; }
+	}
+
+	public void Loadcargo(CarLoadingPoint point)
+	{		
+		// Asks only for free space. A full truck loads nothing.
+		int count = MaxCargos - LoadedCaroes;
+		
+		if (count == 0)
+		{
+			return;
+		}
+
+		LoadedCaroes += point.GetCargo(count);
+
+		UpdateView ();
+	}
+
+	public void Unloadcargo(CarUnloadingPoint point)
+	{
+		if (LoadedCaroes == 0)
+		{
+			return;
+		}
+
+		Debug.Log("Unload");
+		// RecieveCargo returns what did not fit, so the remainder stays loaded.
+		LoadedCaroes = point.RecieveCargo (LoadedCaroes);
+
+		UpdateView();
+	}
+
+	void UpdateView ()
+	{
+		if (Cargo != null) 
+		{
+			// The cargo model is shown whenever anything is loaded.
+			Cargo.SetActive( LoadedCaroes != 0);
+		}
+	}
+}
