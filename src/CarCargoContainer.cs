@@ -54,6 +54,20 @@ public class CarCargoContainer : MonoBehaviour
 		UpdateView();
 	}
 
+	void OnTriggerEnter(Collider other)
+	{
+		// Loads at a loading point and unloads at an unloading point, found on the entered object.
+		if (other.GetComponent<CarLoadingPoint>())
+		{
+			Loadcargo (other.GetComponent<CarLoadingPoint>());
+		}
+
+		if (other.GetComponent<CarUnloadingPoint>())
+		{
+			Unloadcargo (other.GetComponent<CarUnloadingPoint>());
+		}
+	}
+
 	void UpdateView ()
 	{
 		if (Cargo != null) 

@@ -68,8 +68,7 @@ using UnityEngine;
 		
 		public void SwitchCamera()
 		{
-			// Leaving free-cam here does not re-enable MouseOrbit's counterpart; only SmoothFollow
-			// is turned back on.
+			// Leaving free-cam: SmoothFollow is turned back on and MouseOrbit off.
 			m_view.isFreeCam = false;
 			
 			if(GameObject.Find("Camera_Back"))
@@ -81,9 +80,9 @@ using UnityEngine;
 					cameraBack.GetComponent<Framework.CameraControllers.SmoothFollow>().enabled = true;
 				}
 			
-				if(cameraBack.GetComponent<Framework.CameraControllers.SmoothFollow>())
+				if(cameraBack.GetComponent<MouseOrbit>())
 				{
-					cameraBack.GetComponent<Framework.CameraControllers.SmoothFollow>().enabled = true;
+					cameraBack.GetComponent<MouseOrbit>().enabled = false;
 				}
 			}
 			

@@ -1,0 +1,5 @@
+public enum DownloadType
+{
+	None,
+	Unknown
+}
