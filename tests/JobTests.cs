@@ -190,6 +190,10 @@ public class JobTests
 		Assert.Equal(4, GardenBedGen.instance.GetCountOfBeds());
 		Assert.Null(GameObject.Find("gardenBed_16"));
 
+		Run("trigger enter gardenBed_15 state_1", "wait 0.1");
+		Assert.NotNull(GameObject.Find("gardenBed_15/Corn_state_0(Clone)"));
+		Assert.Equal(0, GardenBedGen.instance.GetCountOfFinishOneStateBed());
+
 		Run("trigger enter gardenBed_15 state_0", "wait 0.1");
 		Transform bed = GameObject.Find("gardenBed_15").transform;
 		Assert.Equal(15, bed.childCount);
