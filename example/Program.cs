@@ -18,7 +18,7 @@ public static class Program
 	public static int Main()
 	{
 		Scenes.Start();
-		Console.WriteLine("commands: wait S | press OBJECT METHOD [VALUE] | key NAME down|up | touch FINGER PHASE X Y | trigger enter|stay|exit OBJECT OTHER | collide OBJECT OTHER SPEED | show | quit");
+		Console.WriteLine("commands: wait S | press OBJECT METHOD [VALUE] | key NAME down|up | touch FINGER PHASE X Y | focus on|off | trigger enter|stay|exit OBJECT OTHER | collide OBJECT OTHER SPEED | show | quit");
 		string line;
 		while (!Application.isQuitting && (line = Console.ReadLine()) != null)
 		{
@@ -51,6 +51,9 @@ public static class Program
 					break;
 				case "touch":
 					Input.AddTouch(int.Parse(w[1]), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[2], true), new Vector2(Number(w[3]), Number(w[4])));
+					break;
+				case "focus":
+					Engine.Focus(w[1] == "on" ? true : w[1] == "off" ? false : throw new ArgumentException("on or off"));
 					break;
 				case "trigger":
 					string message = w[1] == "enter" ? "OnTriggerEnter" : w[1] == "stay" ? "OnTriggerStay" : w[1] == "exit" ? "OnTriggerExit" : throw new ArgumentException("enter, stay or exit");
@@ -101,8 +104,9 @@ public static class Program
 		text.AppendLine("sounds: " + string.Join(", ", sounds));
 		if (CarCotroller.Instance == null) return text.ToString();
 
-		text.AppendLine("level " + LevelManager.instance.currentLevel.levelNumber + ", camera " + CameraController.instance.CurrentCamera.name
-			+ (GameObject.Find("Camera_Back").GetComponent<MouseOrbit>().enabled ? " (orbit)" : ""));
+		Transform camera = CameraController.instance.CurrentCamera.transform;
+		text.AppendLine(string.Format(CultureInfo.InvariantCulture, "level {0}, camera {1} at {2} heading {3:F0}{4}", LevelManager.instance.currentLevel.levelNumber,
+			camera.name, camera.position, camera.eulerAngles.y, GameObject.Find("Camera_Back").GetComponent<MouseOrbit>().enabled ? " (orbit)" : ""));
 		Transform car = CarCotroller.Instance.transform;
 		text.AppendLine(string.Format(CultureInfo.InvariantCulture, "car at {0} heading {1:F0} speed {2:F1}, health {3:F0}, cargo {4}",
 			car.position, car.eulerAngles.y, CarCotroller.Instance.Speed, CollisionDetector.instance.carHealth, CarCargoContainer.Instance.Cargo.activeSelf ? "loaded" : "none"));
@@ -118,7 +122,9 @@ public static class Program
 		{
 			if (!bed.gameObject.activeSelf) continue;
 			var models = new List<string>();
-			foreach (Transform model in bed) models.Add(model.name.Replace("(Clone)", ""));
+			foreach (Transform model in bed)
+				if (model.gameObject.activeSelf)
+					models.Add(model.name.Replace("(Clone)", "") + (model.GetComponent<BedStateAnimator>() != null ? " at " + model.position : ""));
 			text.AppendLine(bed.name + ": " + string.Join(", ", models.GroupBy(m => m).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key)));
 		}
 		GameObject plot = GameObject.Find("Gardenbed");
@@ -127,12 +133,18 @@ public static class Program
 		return text.ToString();
 	}
 
+	/// <summary>Active and not scaled to nothing, as a tween at scale 0 leaves a widget.</summary>
+	static bool Seen(Transform t)
+	{
+		return t.gameObject.activeSelf && t.localScale.magnitude > 0;
+	}
+
 	static void Widgets(Transform t, string indent, StringBuilder text)
 	{
-		if (!t.gameObject.activeSelf) return;
+		if (!Seen(t)) return;
 		var children = new List<Transform>();
 		foreach (Transform child in t)
-			if (child.gameObject.activeSelf) children.Add(child);
+			if (Seen(child)) children.Add(child);
 		if (children.All(c => c.childCount == 0) && children.Count > 0)
 		{
 			text.AppendLine(indent + Widget(t) + ": " + string.Join(", ", children.Select(Widget)));

@@ -18,6 +18,16 @@ public static class Scenes
 			else Debug.LogError("no scene named " + name);
 		};
 		Engine.Build(BuildGui);
+		// The placeholder prefabs carry the scripts the art's prefabs would: the level-up effect
+		// GardenBedGen puts on a bed at each stage, and the bed's state visualizers.
+		Prefab<BedLevelUp>("LevelUp");
+		for (int state = 0; state <= 4; state++) Prefab<BedStateAnimator>("stateVisuals/AnimatedStateVisualizer_state_" + state);
+	}
+
+	static void Prefab<T>(string path) where T : Component, new()
+	{
+		var prefab = (GameObject)Resources.Load(path);
+		if (prefab.GetComponent<T>() == null) prefab.AddComponent<T>();
 	}
 
 	static GameObject Make(string name, Transform parent, float x = 0, float y = 0, float z = 0)
@@ -195,7 +205,7 @@ public static class Scenes
 		CarUnloadingPoint unloading = Body("UnloadingPoint", null, 40, 0).AddComponent<CarUnloadingPoint>();
 		unloading.cargo = Make("Cargo", unloading.transform);
 
-		GameObject cameras = Make("Cameras", null);
+		GameObject cameras = Make("Cameras", car.transform);
 		cameras.AddComponent<CameraController>();
 		GameObject back = Make("Camera_Back", cameras.transform, 0, 5, -10);
 		back.AddComponent<Camera>();
@@ -214,7 +224,5 @@ public static class Scenes
 		windmill.x = windmill.z = false;
 		windmill.ySpeed = 90;
 		Make("Bird", scenery.transform, 10, 15, 0).AddComponent<SinMover>();
-		Make("StateMarker", scenery.transform, 20, 2, 0).AddComponent<BedStateAnimator>();
-		Make("LevelUpEffect", scenery.transform, 30, 0, 0).AddComponent<BedLevelUp>();
 	}
 }

@@ -149,8 +149,10 @@ public class JobTests
 		Assert.NotNull(GameObject.Find("Gameplay/FreeCamOn"));
 		Run("wait 0.1");
 		float yaw = back.transform.eulerAngles.y;
+		string view = Program.Show();
 		Run("touch 0 began 700 400", "touch 0 moved 760 400");
 		Assert.NotEqual(yaw, back.transform.eulerAngles.y, 1);
+		Assert.NotEqual(view, Program.Show());
 
 		Run("press Gameplay SwitchCamera");
 		Assert.True(back.GetComponent<SmoothFollow>().enabled);
@@ -258,14 +260,19 @@ public class JobTests
 		Assert.False(Shown("Victory"));
 
 		FinishAllBeds(15, 21, 17, 23);
-		Run("collide Car Obstacle 200", "trigger stay FrontTrigger ParkingZone");
+		Run("trigger stay FrontTrigger ParkingZone", "wait 0.5");
+		Assert.Contains("Star3", Program.Show());
+
+		Run("press Victory RestartButtonPressed", "wait 0.1");
+		FinishAllBeds(15, 21, 17, 23);
+		Run("collide Car Obstacle 250", "trigger stay FrontTrigger ParkingZone");
 		Assert.True(Shown("Victory"));
-		Assert.Equal(2, LevelManager.instance.GetAllLevels()[8].starsCount);
+		Assert.Equal(3, LevelManager.instance.GetAllLevels()[8].starsCount);
 		Assert.False(LevelManager.instance.GetAllLevels()[9].isLoked);
 		Assert.True(LevelManager.instance.GetAllLevels()[10].isLoked);
 		Run("wait 0.5");
-		Assert.Equal(Vector3.one, GameObject.Find("Victory/Star2").transform.localScale);
-		Assert.Equal(Vector3.zero, GameObject.Find("Victory/Star3").transform.localScale);
+		Assert.Contains("Star2", Program.Show());
+		Assert.DoesNotContain("Star3", Program.Show());
 
 		Level(55);
 		FinishAllBeds(1, 8, 15, 22, 29, 36, 6, 11, 16, 21, 26, 31, 3, 4, 33, 34, 13, 19, 18, 24);
@@ -311,8 +318,10 @@ public class JobTests
 		Assert.True(Shown("Gameplay"));
 		Assert.Equal("time: 299s.", Label("Gameplay/Timer"));
 
-		GUIModule.instance.gameplayGUI.gameObject.SendMessage("OnApplicationFocus", false);
+		time = Time.time;
+		Run("focus off", "wait 1");
 		Assert.True(Shown("Pause"));
+		Assert.Equal(time, Time.time);
 		Run("collide Car Obstacle 100", "press Pause RestartButtonPressed", "wait 0.1");
 		Assert.True(Shown("Gameplay"));
 		Assert.Equal(100, CollisionDetector.instance.carHealth);
@@ -450,15 +459,16 @@ public class JobTests
 		Level(8);
 		Transform blades = GameObject.Find("Windmill/Blades").transform;
 		Transform bird = GameObject.Find("Bird").transform;
-		Transform marker = GameObject.Find("StateMarker").transform;
+		Run("trigger enter gardenBed_15 state_0", "wait 0.1");
+		Transform marker = GameObject.Find("gardenBed_15/AnimatedStateVisualizer_state_1(Clone)").transform;
 		float yaw = blades.eulerAngles.y, birdY = bird.position.y, markerY = marker.position.y;
 		Run("wait 0.5");
 		Assert.Equal(yaw + 45, blades.eulerAngles.y, 0);
 		Assert.NotEqual(birdY, bird.position.y, 2);
 		Assert.NotEqual(markerY, marker.position.y, 2);
 
-		Assert.NotNull(GameObject.Find("LevelUpEffect"));
-		Run("wait 4.6");
-		Assert.Null(GameObject.Find("LevelUpEffect"));
+		Assert.Contains("gardenBed_15: ground_patch, LevelUp,", Program.Show());
+		Run("wait 4.5");
+		Assert.DoesNotContain("LevelUp", Program.Show());
 	}
 }

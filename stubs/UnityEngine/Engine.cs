@@ -46,6 +46,13 @@ namespace UnityEngine
 			Build(() => SceneBuilder(name));
 		}
 
+		/// <summary>The window gains or loses focus: every active object's scripts get OnApplicationFocus.</summary>
+		public static void Focus(bool focused)
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (go.activeInHierarchy) Send(go, "OnApplicationFocus", focused);
+		}
+
 		internal static void RequestLoad(string name)
 		{
 			sceneToLoad = name;
