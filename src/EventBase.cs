@@ -25,9 +25,8 @@ public class EventBase<T> : EventBaseParent where T : EventBase<T>
 
     public static void Subscribe(Events.EventDelegate<T> del)
     {
-        // Skips only when this delegate is the sole subscriber. Otherwise repeating Subscribe adds
-        // another copy that is called again.
-        if (events != null && events.Equals(del))
+        // A delegate already in the list is not added again.
+        if (events != null && Array.IndexOf(events.GetInvocationList(), del) >= 0)
             return;
 
         events += del;
@@ -55,10 +54,12 @@ public class EventBase<T> : EventBaseParent where T : EventBase<T>
             }
             catch (TargetInvocationException e)
             {
+                // A static handler has no target, and the inner exception may have no target site.
+                MethodBase site = e.InnerException.TargetSite;
                 Debug.LogError("EventSystem. Exception \"" + e.InnerException.Message +
                         "\" occurs in invocation event \"" + del.Method.Name +
-                        "\" for \"" + del.Target.GetType().Name + "\". Exception occurs in function \"" + e.InnerException.TargetSite.Name +
-                        "\" in \"" + e.InnerException.TargetSite.DeclaringType + "\".");
+                        "\" for \"" + (del.Target != null ? del.Target.GetType() : del.Method.DeclaringType).Name + "\". Exception occurs in function \"" + (site != null ? site.Name : "") +
+                        "\" in \"" + (site != null ? site.DeclaringType : null) + "\".");
             }
             catch (Exception e)
             {

@@ -415,9 +415,9 @@ public class GardenBedGen : MonoBehaviour
 				// Counted once per bed, on the rebuild that follows the step into the last stage.
 				finishBedCount++;
 			}
-			// Rises once per stage step of any bed; with 4 beds it reaches 4 after one full round,
-			// 8 after two.
-			finishBedCountOneState++;
+			// Counts each bed's steps only up to the slowest bed's stage; with 4 beds it reaches 4
+			// once every bed has finished one round, 8 after two.
+			finishBedCountOneState = bedsDictionary.Count * bedsDictionary.Values.Min(bed => (int)bed.currentStateOfBed);
 
 			CheckFinishAllBedsToCurrentState();
 		}
@@ -521,7 +521,7 @@ public class GardenBedGen : MonoBehaviour
 	public void CheckFinishAllBedsToCurrentState()
 	{
 		// The four checks test multiples of the bed count: with 3 beds the flags set at 3, 6, 9
-		// and 12 stage steps, telling when every bed has finished that round.
+		// and 12, once every bed has finished that round.
 		if (finishBedCountOneState == bedsDictionary.Count)
 		{
 			isFirstState = true;

@@ -66,6 +66,8 @@ public class GardenbedView : MonoBehaviour {
 
 	private void ShowAnimation()
 	{
+		// Hides every stage icon, so the animation is shown alone.
+		ShowIcon (GardenBedState.changing);
 		ChangingAnimation.SetActive (true);
 	}
 

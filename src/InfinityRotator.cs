@@ -60,21 +60,20 @@ public class InfinityRotator : MonoBehaviour
 
 	private void CheckReverse()
 	{
-		// Once any ping-pong flag is set, all three axes reverse on their own timers, not only the
-		// flagged ones.
+		// Each flagged axis reverses on its own timer.
 		if (xPingPong || yPingPong || zPingPong) 
 		{
-			if (Time.time - timerX > xPingPongTime)
+			if (xPingPong && Time.time - timerX > xPingPongTime)
 			{
 				ReverseSpeedX();
 			}
 				
-			if (Time.time - timerY > yPingPongTime)
+			if (yPingPong && Time.time - timerY > yPingPongTime)
 			{
 				ReverseSpeedY ();
 			}
 
-			if (Time.time - timerZ > zPingPongTime)
+			if (zPingPong && Time.time - timerZ > zPingPongTime)
 			{
 				ReverseSpeedZ();
 			}

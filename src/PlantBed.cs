@@ -101,7 +101,7 @@ public class PlantBed
 	/// </summary>
 	public void ResetState()
 	{
-		// Does not clear isLastState, so a bed reset after finishing still reports itself as done.
 		currentStateOfBed = CurrentState.state_0;
+		isLastState = false;
 	}
 }

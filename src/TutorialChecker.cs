@@ -150,8 +150,15 @@ public class TutorialChecker : MonoBehaviour {
 			Debug.LogError("cant find car");
 		}
 	}
+	bool isTutorFinishing=false;
 	IEnumerator CurrentTutorFinish(float waitTime)
 	{
+		// Only the first of the repeated checks that meet the goal goes on to finish the level.
+		if(isTutorFinishing)
+		{
+			yield break;
+		}
+		isTutorFinishing=true;
 		yield return new WaitForSeconds(waitTime);
 		
 		LevelController.Instance.OnTutorialFinish();
@@ -185,8 +192,8 @@ public class TutorialChecker : MonoBehaviour {
 				if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed() && GardenBedGen.instance.GetCountOfBeds()!=0)
 					{
 						SetTextToGUILabel("Very Good! Next level will learn how to join the trailer".ToUpper());
-						// A new coroutine starts on every call that still meets the goal, so
-						// repeated checks can queue several finish calls.
+						// Every call that still meets the goal starts the coroutine, which
+						// finishes the level only once.
 						StartCoroutine(CurrentTutorFinish(3.0f));
 					}
 					break;
@@ -424,8 +431,8 @@ public class TutorialChecker : MonoBehaviour {
 	HilightZones hilightZone;
 	GameObject hilightZoneObject;
 	/// <summary>
-	/// Creates the single highlight object on first use and then only moves it. Each call also
-	/// creates a new marker instance to read its pose, and that instance stays in the scene.
+	/// Creates the single highlight object on first use and then only moves it to the pose of a
+	/// marker prefab.
 	/// </summary>
 	void HighlightZoneToState(HilightZones zone)
 	{
@@ -436,27 +443,27 @@ public class TutorialChecker : MonoBehaviour {
 		switch(zone)
 		{
 			case HilightZones.tractor:
-			GameObject TractorParkHightLight= GameObject.Instantiate(Resources.Load("HighLighPos_tractorP")) as GameObject;
+			GameObject TractorParkHightLight= Resources.Load("HighLighPos_tractorP") as GameObject;
 				hilightZoneObject.transform.position=TractorParkHightLight.transform.position;
 			hilightZoneObject.transform.rotation=TractorParkHightLight.transform.rotation;
 			break;
 			case HilightZones.state0:
-				GameObject object0 = GameObject.Instantiate(Resources.Load("HighLighPos_state_0"))as GameObject;
+				GameObject object0 = Resources.Load("HighLighPos_state_0")as GameObject;
 				hilightZoneObject.transform.position=object0.transform.position;
 				hilightZoneObject.transform.rotation=object0.transform.rotation;
 			break;
 			case HilightZones.state1:
-				GameObject object1 = GameObject.Instantiate(Resources.Load("HighLighPos_state_1"))as GameObject;
+				GameObject object1 = Resources.Load("HighLighPos_state_1")as GameObject;
 				hilightZoneObject.transform.position=object1.transform.position;
 				hilightZoneObject.transform.rotation=object1.transform.rotation;
 			break;
 			case HilightZones.state2:
-				GameObject object2 = GameObject.Instantiate(Resources.Load("HighLighPos_state_2"))as GameObject;
+				GameObject object2 = Resources.Load("HighLighPos_state_2")as GameObject;
 				hilightZoneObject.transform.position=object2.transform.position;
 				hilightZoneObject.transform.rotation=object2.transform.rotation;
 			break;
 			case HilightZones.state3:
-				GameObject object3 = GameObject.Instantiate(Resources.Load("HighLighPos_state_3"))as GameObject;
+				GameObject object3 = Resources.Load("HighLighPos_state_3")as GameObject;
 				hilightZoneObject.transform.position=object3.transform.position;
 				hilightZoneObject.transform.rotation=object3.transform.rotation;
 			break;

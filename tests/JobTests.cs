@@ -202,11 +202,13 @@ public class JobTests
 		Assert.NotNull(bed.Find("LevelUp(Clone)"));
 		Assert.NotNull(bed.Find("Corn_state_1(Clone)"));
 		Assert.Null(bed.Find("Corn_state_0(Clone)"));
-		Assert.Equal(1, GardenBedGen.instance.GetCountOfFinishOneStateBed());
+		Run("trigger enter gardenBed_15 state_1", "trigger enter gardenBed_15 state_2", "trigger enter gardenBed_15 state_3");
+		Assert.Equal(0, GardenBedGen.instance.GetCountOfFinishOneStateBed());
+		Assert.False(GardenBedGen.instance.isFirstState);
 
 		for (int stage = 0; stage < 4; stage++)
 			foreach (int n in beds)
-				if (stage > 0 || n != 15) Run("trigger enter gardenBed_" + n + " state_" + stage);
+				if (n != 15) Run("trigger enter gardenBed_" + n + " state_" + stage);
 		Assert.Equal(16, GardenBedGen.instance.GetCountOfFinishOneStateBed());
 		Assert.True(GardenBedGen.instance.AllBedsFinished);
 		Assert.NotNull(GameObject.Find("gardenBed_23/Corn_state_4(Clone)"));
@@ -239,6 +241,7 @@ public class JobTests
 		Level(2);
 		Assert.StartsWith("FOR JOIN THE TRAILER", Label("Gameplay/TutorialPanel/tutorialText"));
 		Assert.Null(GameObject.Find("state_1"));
+		Assert.Null(GameObject.Find("HighLighPos_state_0(Clone)"));
 
 		Run("trigger enter Connector state_0/children_connector", "press Gameplay ConnectButtonPressed");
 		Assert.Equal("GOOD! PREPARE ALL GARDEN BEDS", Label("Gameplay/TutorialPanel/tutorialText"));
@@ -458,6 +461,7 @@ public class JobTests
 	{
 		Level(8);
 		Transform blades = GameObject.Find("Windmill/Blades").transform;
+		GameObject.Find("Windmill").GetComponent<InfinityRotator>().xPingPong = true;
 		Transform bird = GameObject.Find("Bird").transform;
 		Run("trigger enter gardenBed_15 state_0", "wait 0.1");
 		Transform marker = GameObject.Find("gardenBed_15/AnimatedStateVisualizer_state_1(Clone)").transform;
@@ -470,5 +474,6 @@ public class JobTests
 		Assert.Contains("gardenBed_15: ground_patch, LevelUp,", Program.Show());
 		Run("wait 4.5");
 		Assert.DoesNotContain("LevelUp", Program.Show());
+		Assert.Equal((yaw + 90) % 360, blades.eulerAngles.y, 0);
 	}
 }

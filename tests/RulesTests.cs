@@ -106,7 +106,7 @@ public class RulesTests
 		Assert.Equal("state_4", bed.GetCurrentState());
 		bed.ResetState();
 		Assert.Equal("state_0", bed.GetCurrentState());
-		Assert.True(bed.IsLastState);
+		Assert.False(bed.IsLastState);
 	}
 
 	[Fact]
@@ -116,7 +116,10 @@ public class RulesTests
 		Run("trigger stay Gardenbed state_1");
 		Assert.Null(GameObject.Find("Gardenbed/Changing"));
 
-		Run("trigger stay Gardenbed state_0", "wait 1", "trigger stay Gardenbed state_0", "trigger stay Gardenbed state_1", "wait 1.1");
+		Run("trigger stay Gardenbed state_0");
+		Assert.NotNull(GameObject.Find("Gardenbed/Changing"));
+		Assert.Null(GameObject.Find("Gardenbed/NeedDigup"));
+		Run("wait 1", "trigger stay Gardenbed state_0", "trigger stay Gardenbed state_1", "wait 1.1");
 		Assert.NotNull(GameObject.Find("Gardenbed/NeedSeed"));
 		Run("wait 2");
 		Assert.NotNull(GameObject.Find("Gardenbed/NeedSeed"));
@@ -135,12 +138,17 @@ public class RulesTests
 	{
 	}
 
+	static void Throw(Boom e)
+	{
+		throw new InvalidOperationException("boom");
+	}
+
 	[Fact]
 	public void EventBaseSurvivesThrowsDropsNestedCallsAndDefersNewSubscribers()
 	{
 		Start();
 		int calls = 0;
-		Events.EventDelegate<Boom> thrower = e => throw new InvalidOperationException("boom");
+		Events.EventDelegate<Boom> thrower = Throw;
 		Events.EventDelegate<Boom> counter = e => calls++;
 		Events.Subscribe(thrower);
 		Events.Subscribe(counter);
