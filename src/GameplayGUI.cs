@@ -231,8 +231,7 @@ using System.Collections.Generic;
 				var touchInWheelCoords = wheelSprite.transform.parent.InverseTransformPoint(uiCamera.ScreenToWorldPoint(touch.position));
 
 				// Angle measured clockwise from the up axis, in degrees, in the range -180 to 180.
-				var angle = Mathf.Atan2(touchInWheelCoords.x,touchInWheelCoords.y) *180 / Mathf.PI;
-				var angle2 = Mathf.Atan2(touchInWheelCoords.y,touchInWheelCoords.x) *180 / Mathf.PI;
+				var angle = Mathf.Atan2(touchInWheelCoords.x,touchInWheelCoords.y) * Mathf.Rad2Deg;
 				var radius = Mathf.Sqrt(touchInWheelCoords.x * touchInWheelCoords.x + touchInWheelCoords.y * touchInWheelCoords.y);
 				
 				// Touches inside the hub or outside the rim are ignored, and they do not keep the

@@ -156,12 +156,12 @@ using UnityEngine;
 	
 		private void Subscribe()
 		{
-			LevelController.updateTimer += new UpdateTimer(UpdateTimer);
+			LevelController.updateTimer += UpdateTimer;
 		}
 		
 		private void Unsubscribe()
 		{
-			LevelController.updateTimer -= new UpdateTimer(UpdateTimer);
+			LevelController.updateTimer -= UpdateTimer;
 		}
 		
 		/// <summary>

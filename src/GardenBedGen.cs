@@ -266,7 +266,7 @@ public class GardenBedGen : MonoBehaviour
 	/// <returns>The count of beds.</returns>
 	public int GetCountOfBeds()
 	{
-		return bedsDictionary.Count();
+		return bedsDictionary.Count;
 	}
 
 	/// <summary>
@@ -307,8 +307,7 @@ public class GardenBedGen : MonoBehaviour
 	/// <param name="bedName">имя грядки.</param>
 	private string GetCurrentStateOfBed(string bedName)
 	{
-		string state = bedsDictionary[bedName].GetCurrentState();
-		return state;
+		return bedsDictionary[bedName].GetCurrentState();
 	}
 
 	/// <summary>

@@ -68,16 +68,12 @@ public class MouseOrbit : MonoBehaviour {
 			scDpi = 150;		
 		}
 		
-		float tmpw = Screen.width * Screen.width;
-		float tmph = Screen.height * Screen.height;
+		float widthSquared = Screen.width * Screen.width;
+		float heightSquared = Screen.height * Screen.height;
 		
-		float tmp = tmpw + tmph;
+		float diagonal = Mathf.Sqrt(widthSquared + heightSquared);
 		
-		tmp = Mathf.Sqrt(tmp);
-		
-		float ret = tmp / scDpi;
-		
-		return ret;
+		return diagonal / scDpi;
 	}
 	
 	void Mobile(){

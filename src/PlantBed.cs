@@ -80,7 +80,7 @@ public class PlantBed
 	{
 		// No bound check: a step past state_4 gives a value with no enum name, and ToString then
 		// returns its number.
-		currentStateOfBed = (CurrentState)currentStateOfBed + 1;
+		currentStateOfBed = currentStateOfBed + 1;
 		CheckLastState ();
 	}
 

@@ -69,9 +69,7 @@ public class TutorialChecker : MonoBehaviour {
 							isTutorStarted=true;
 			
 							PositionCar("tutorial_2_transform");
-							HilightZones HilgZone2;
-							HilgZone2=HilightZones.state0;
-							HighlightZoneToState(HilgZone2);
+							HighlightZoneToState(HilightZones.state0);
 							// Levels 2 and 4 to 7 start unhitched, with only the plowing trailer
 							// left visible and its parking zone highlighted.
 							TrailerState1.SetActive(false);
@@ -86,18 +84,14 @@ public class TutorialChecker : MonoBehaviour {
 							// Level 3 starts hitched, but still highlights the plowing trailer's
 							// zone because its last step is parking that trailer.
 							CarConnector.instance.ConnectForTutor(TrailerState0);
-							HilightZones HilgZone;
-							HilgZone=HilightZones.state0;
-							HighlightZoneToState(HilgZone);
+							HighlightZoneToState(HilightZones.state0);
 							SetTextToGUILabel("Plow the garden beds".ToUpper());
 							break;
 						case 4:
 							isTutorStarted=true;
 							
 							PositionCar("tutorial_2_transform");
-							HilightZones HilgZone4;
-							HilgZone4=HilightZones.state0;
-							HighlightZoneToState(HilgZone4);
+							HighlightZoneToState(HilightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -107,9 +101,7 @@ public class TutorialChecker : MonoBehaviour {
 							isTutorStarted=true;
 							PositionCar("tutorial_2_transform");//указания машинки
 							
-							HilightZones HilgZone5;
-							HilgZone5=HilightZones.state0;
-							HighlightZoneToState(HilgZone5);
+							HighlightZoneToState(HilightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -119,9 +111,7 @@ public class TutorialChecker : MonoBehaviour {
 							isTutorStarted=true;
 							PositionCar("tutorial_2_transform");//указания машинки
 							
-							HilightZones HilgZone6;
-							HilgZone6=HilightZones.state0;
-							HighlightZoneToState(HilgZone6);
+							HighlightZoneToState(HilightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -132,9 +122,7 @@ public class TutorialChecker : MonoBehaviour {
 							
 							PositionCar("tutorial_2_transform");//указания машинки
 							
-							HilightZones HilgZone7;
-							HilgZone7=HilightZones.state0;
-							HighlightZoneToState(HilgZone7);
+							HighlightZoneToState(HilightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -254,9 +242,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)//GET TO THE NEXT TRAILER
 					{
 						SetTextToGUILabel("Join the next trailer to plant seeds".ToUpper());
-						HilightZones HilgZone;
-						HilgZone=HilightZones.state1;
-						HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.state1);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(true);
 						TrailerState2.SetActive(false);
@@ -287,9 +273,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)//GET TO THE NEXT TRAILER
 					{
 						SetTextToGUILabel("Join the next trailer to plant seeds".ToUpper());
-						HilightZones HilgZone;
-						HilgZone=HilightZones.state1;
-						HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.state1);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(true);
 						TrailerState2.SetActive(false);
@@ -309,9 +293,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()*2==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)
 					{
 						 SetTextToGUILabel("You're smart! Now join the sprinkler to water plants".ToUpper());
-						HilightZones HilgZone;
-						HilgZone=HilightZones.state2;
-						HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.state2);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(false);
 						TrailerState2.SetActive(true);
@@ -344,9 +326,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)//GET TO THE NEXT TRAILER
 					{
 						SetTextToGUILabel("Join the next trailer to plant seeds".ToUpper());
-						HilightZones HilgZone;
-						HilgZone=HilightZones.state1;
-						HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.state1);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(true);
 						TrailerState2.SetActive(false);
@@ -364,9 +344,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()*2==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)
 					{
 						 SetTextToGUILabel("You're smart! Now join the sprinkler to water plants".ToUpper());
-						HilightZones HilgZone;
-						HilgZone=HilightZones.state2;
-						HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.state2);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(false);
 						TrailerState2.SetActive(true);
@@ -387,9 +365,7 @@ public class TutorialChecker : MonoBehaviour {
 						TrailerState1.SetActive(false);
 						TrailerState2.SetActive(false);
 						TrailerState3.SetActive(true);
-						HilightZones HilgZone;
-						HilgZone=HilightZones.state3;
-						HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.state3);
 						
 					}
 					
@@ -408,9 +384,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()*4==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)
 					{
 						 SetTextToGUILabel("Excellent ! Park the tractor to finish the level. You learnt all steps. In Next level try yourself without tutorial".ToUpper());
-						HilightZones HilgZone;
-							HilgZone=HilightZones.tractor;
-							HighlightZoneToState(HilgZone);
+						HighlightZoneToState(HilightZones.tractor);
 							
 					}
 					break;
@@ -552,10 +526,7 @@ public class TutorialChecker : MonoBehaviour {
   
   	public string GetTutorialText()
   	{
-    	
-    	string currTutorText= tutor.GetCurrentTutorialText();
-
-    	return currTutorText;
+    	return tutor.GetCurrentTutorialText();
   	}
   	public void ResetAll()
   	{
