@@ -2,16 +2,16 @@ using System.Collections;
 using UnityEngine;
 
 public class BedLevelUp : MonoBehaviour {
-	private float destroyTimer = 5f;
+	private float deactivateDelay = 5f;
 	private float speed = 20f;
 
 	void Start () {
 		// The effect is deactivated after five seconds, not destroyed.
-		StartCoroutine (WaitAndDestroy (destroyTimer));
+		StartCoroutine (WaitAndDeactivate (deactivateDelay));
 	}
 	
-	IEnumerator WaitAndDestroy(float timeToKill) {
-		yield return new WaitForSeconds (timeToKill);
+	IEnumerator WaitAndDeactivate(float delay) {
+		yield return new WaitForSeconds (delay);
 		transform.gameObject.SetActive (false);
 	}
 

@@ -8,7 +8,7 @@ public class CarCargoContainer : MonoBehaviour
 
 	public int MaxCargos = 1;
 
-	private int LoadedCaroes;
+	private int LoadedCargoes;
 
 	void Awake()
 	{
@@ -22,34 +22,34 @@ public class CarCargoContainer : MonoBehaviour
 
 	public bool isLoaded
 	{
-		get { return LoadedCaroes > 0; }
+		get { return LoadedCargoes > 0; }
 	}
 
 	public void Loadcargo(CarLoadingPoint point)
 	{		
 		// Asks only for free space. A full truck loads nothing.
-		int count = MaxCargos - LoadedCaroes;
+		int count = MaxCargos - LoadedCargoes;
 		
 		if (count == 0)
 		{
 			return;
 		}
 
-		LoadedCaroes += point.GetCargo(count);
+		LoadedCargoes += point.GetCargo(count);
 
 		UpdateView ();
 	}
 
 	public void Unloadcargo(CarUnloadingPoint point)
 	{
-		if (LoadedCaroes == 0)
+		if (LoadedCargoes == 0)
 		{
 			return;
 		}
 
 		Debug.Log("Unload");
 		// RecieveCargo returns what did not fit, so the remainder stays loaded.
-		LoadedCaroes = point.RecieveCargo (LoadedCaroes);
+		LoadedCargoes = point.RecieveCargo (LoadedCargoes);
 
 		UpdateView();
 	}
@@ -73,7 +73,7 @@ public class CarCargoContainer : MonoBehaviour
 		if (Cargo != null) 
 		{
 			// The cargo model is shown whenever anything is loaded.
-			Cargo.SetActive( LoadedCaroes != 0);
+			Cargo.SetActive( LoadedCargoes != 0);
 		}
 	}
 }

@@ -16,8 +16,8 @@ public class CarConnector : MonoBehaviour
 	// variables to hard connection 
 	private ConfigurableJoint joint;
 	private float trailerFixVal = 0.04f;
-	private float distantionOnConnect;
-	private float distantionRadius = 1f;
+	private float distanceOnConnect;
+	private float distanceRadius = 1f;
 	JointLimits limits= new JointLimits();
 
 	/// <summary>
@@ -122,9 +122,9 @@ public class CarConnector : MonoBehaviour
 			float checkedDist = Vector3.Distance(rootObjOfTrailer.transform.position, transform.root.transform.position);
 			RigidbodyConstraints constraints = new RigidbodyConstraints();
 			
-			// The trailer is held and nudged back once it comes more than distantionRadius closer
+			// The trailer is held and nudged back once it comes more than distanceRadius closer
 			// than at connect time. Connected at 6 units, this starts below 5.
-			if (checkedDist < distantionOnConnect - distantionRadius)
+			if (checkedDist < distanceOnConnect - distanceRadius)
 			{
 				transform.root.rigidbody.AddRelativeForce(Vector3.forward * 200000);
 				
@@ -171,31 +171,31 @@ public class CarConnector : MonoBehaviour
 	/// </summary>
 	void HideTooltipState(GameObject childConnectedObj)
 	{
-		string tootltipNameChild = "Tooltip";
+		string tooltipNameChild = "Tooltip";
 	
-		if (childConnectedObj.transform.Find(tootltipNameChild) != null)
+		if (childConnectedObj.transform.Find(tooltipNameChild) != null)
 		{
-			GameObject obj = childConnectedObj.transform.Find(tootltipNameChild).gameObject;
+			GameObject obj = childConnectedObj.transform.Find(tooltipNameChild).gameObject;
 			obj.SetActive(false);
 		}
 		else
 		{
-			Debug.LogError("Trailer connector tooltip GO not find! for name=" + transform.name +" cant find child=" + tootltipNameChild);
+			Debug.LogError("Trailer connector tooltip GO not find! for name=" + transform.name +" cant find child=" + tooltipNameChild);
 		}
 	}
 
 	void ShowTooltipState(GameObject childConnectedObj)
 	{
-		string tootltipNameChild = "Tooltip";
+		string tooltipNameChild = "Tooltip";
 	
-		if (childConnectedObj.transform.Find(tootltipNameChild) != null)
+		if (childConnectedObj.transform.Find(tooltipNameChild) != null)
 		{
-			GameObject obj = childConnectedObj.transform.Find(tootltipNameChild).gameObject;
+			GameObject obj = childConnectedObj.transform.Find(tooltipNameChild).gameObject;
 			obj.SetActive(true);
 		}
 		else
 		{
-			Debug.LogError("Trailer connector tooltip GO not find! for name=" + transform.name +" cant find child=" + tootltipNameChild);
+			Debug.LogError("Trailer connector tooltip GO not find! for name=" + transform.name +" cant find child=" + tooltipNameChild);
 		}
 	}
 
@@ -366,7 +366,7 @@ public class CarConnector : MonoBehaviour
 		rigidbody.mass = 1;
 		
 		// This distance is the reference FixTrailer compares against.
-		distantionOnConnect = Vector3.Distance(rootObjOfTrailer.transform.position, transform.root.transform.position);
+		distanceOnConnect = Vector3.Distance(rootObjOfTrailer.transform.position, transform.root.transform.position);
 		currentState = TrailerConnectorState.connected; 
 
 		Debug.Log("state changed to connected:" + currentState);

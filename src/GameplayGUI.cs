@@ -98,8 +98,8 @@ using System.Collections.Generic;
 		public void UpdateTutorialText(){
 			if(TutorialPanel && TutorialPanel.transform.Find("tutorialText"))
 			{
-				GameObject _text = TutorialPanel.transform.Find("tutorialText").gameObject;
-				_text.GetComponent<UILabel>().text = TutorialChecker.instance.tutorialtext;
+				GameObject textObject = TutorialPanel.transform.Find("tutorialText").gameObject;
+				textObject.GetComponent<UILabel>().text = TutorialChecker.instance.tutorialtext;
 				}
 		else{
 				Debug.LogError("TutorialPanel && TutorialPanel.GetComponent<UILabel>() == FALSE");
@@ -216,7 +216,7 @@ using System.Collections.Generic;
 				
 			}   
 		
-			bool wasTouchedRight = false;
+			bool wheelHeld = false;
 			foreach(Touch touch in myTouches)
 			{
 				// Once a finger owns the wheel, all other touches are ignored until it is
@@ -246,11 +246,11 @@ using System.Collections.Generic;
 					wheel_finger = touch.fingerId;
 					lastAngle = angle;
 					
-					wasTouchedRight = true;
+					wheelHeld = true;
 				}
 				else
 				{
-					wasTouchedRight = true;
+					wheelHeld = true;
 					
 					var diff = lastAngle - angle;
 				
@@ -294,16 +294,16 @@ using System.Collections.Generic;
 		
 			if(Input.GetKey(KeyCode.RightArrow))
 			{
-				wasTouchedRight = true;
+				wheelHeld = true;
 				// Each held frame turns the wheel by lastAngle - 10 in the key's direction, and
 				// lastAngle is then zeroed, so after the first frame the step is 10 degrees.
-				float cur = 10;
-				float tmp = 1;
+				float keyStep = 10;
+				float direction = 1;
 			
-				if(wheelActualAngle + tmp * (lastAngle - cur) < wheelMaxAngle && wheelActualAngle + tmp * (lastAngle - cur) > -wheelMaxAngle)
+				if(wheelActualAngle + direction * (lastAngle - keyStep) < wheelMaxAngle && wheelActualAngle + direction * (lastAngle - keyStep) > -wheelMaxAngle)
 				{
-					wheelSprite.transform.Rotate(0,0,tmp * (lastAngle - cur));
-					wheelActualAngle+= tmp * (lastAngle - cur);
+					wheelSprite.transform.Rotate(0,0,direction * (lastAngle - keyStep));
+					wheelActualAngle+= direction * (lastAngle - keyStep);
 					lastAngle = 0;
 				}
 				else
@@ -313,13 +313,13 @@ using System.Collections.Generic;
 			}
 			else if(Input.GetKey(KeyCode.LeftArrow))
 			{
-				wasTouchedRight = true;
-				float cur = 10;
-				float tmp = -1;
-				if(wheelActualAngle + tmp * (lastAngle - cur) < wheelMaxAngle && wheelActualAngle + tmp * (lastAngle - cur) > -wheelMaxAngle)
+				wheelHeld = true;
+				float keyStep = 10;
+				float direction = -1;
+				if(wheelActualAngle + direction * (lastAngle - keyStep) < wheelMaxAngle && wheelActualAngle + direction * (lastAngle - keyStep) > -wheelMaxAngle)
 				{
-					wheelSprite.transform.Rotate(0,0,tmp * (lastAngle - cur));
-					wheelActualAngle+= tmp * (lastAngle - cur);
+					wheelSprite.transform.Rotate(0,0,direction * (lastAngle - keyStep));
+					wheelActualAngle+= direction * (lastAngle - keyStep);
 					lastAngle = 0;
 				}
 				else
@@ -330,14 +330,14 @@ using System.Collections.Generic;
 		
 			// With no touch or key this frame, the wheel returns toward centre by at most 5% of
 			// wheelMaxAngle per frame, without overshooting zero.
-			if(!wasTouchedRight)
+			if(!wheelHeld)
 			{
 				lastAngle = 0;
 				wheel_finger = -1;
 				var sign =  Mathf.Sign(wheelActualAngle);
-				var tmpAngle = Mathf.Abs(wheelActualAngle) > wheelMaxAngle * 0.05f ? wheelMaxAngle * 0.05f: Mathf.Abs(wheelActualAngle);
-				wheelSprite.transform.Rotate(0,0,- sign * tmpAngle);
-				wheelActualAngle-= sign * tmpAngle;
+				var returnStep = Mathf.Abs(wheelActualAngle) > wheelMaxAngle * 0.05f ? wheelMaxAngle * 0.05f: Mathf.Abs(wheelActualAngle);
+				wheelSprite.transform.Rotate(0,0,- sign * returnStep);
+				wheelActualAngle-= sign * returnStep;
 			}
 			// Converts to a percentage with the sign flipped; e.g. wheelActualAngle 45 with max 90
 			// gives -50.

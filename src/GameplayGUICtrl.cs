@@ -31,7 +31,7 @@ using UnityEngine;
 			Subscribe();
 			m_view.gameObject.SetActive(true);
 			this.ResetGUI();
-			SoundFactory.instance.PLayMusic("music_Gameplay");
+			SoundFactory.instance.PlayMusic("music_Gameplay");
 			SoundFactory.instance.PlaySound("sound_Engine",null);
 	
 		}
@@ -118,10 +118,10 @@ using UnityEngine;
 			}
 		}
 	
-		public void SwitchGear(bool m_isForward)
+		public void SwitchGear(bool forward)
 		{
-			isForward = m_isForward;
-			Framework.CarMechanics.CarCotroller.Instance.SwitchGear(m_isForward);
+			isForward = forward;
+			Framework.CarMechanics.CarCotroller.Instance.SwitchGear(forward);
 		}
 	
 		public void SteeringWheels(int val)
@@ -168,9 +168,9 @@ using UnityEngine;
 		/// The timer tick also samples coupling state and health, so those shown values refresh
 		/// only once per tick.
 		/// </summary>
-		private void UpdateTimer(int m_SecondsLeft)
+		private void UpdateTimer(int seconds)
 		{
-			secondsLeft = m_SecondsLeft;
+			secondsLeft = seconds;
 
 			ConnectorState = CollisionDetector.instance.Addons.Connector.CurrentState;
 

@@ -13,8 +13,8 @@ public class GardenBedGen : MonoBehaviour
 	public bool allBedsFinished = false;
 
 	//количество растений на горшке по горизонтали и вертикали, константы
-	private const int ONE_BED_HORIZONTAL_COUT_OF_PLANTS = 3;
-	private const int ONE_BED_VERTICAL_COUT_OF_PLANTS = 3;
+	private const int ONE_BED_HORIZONTAL_COUNT_OF_PLANTS = 3;
+	private const int ONE_BED_VERTICAL_COUNT_OF_PLANTS = 3;
 	//шаг смещения следующего растения относительно предыдущего на горшке, константы
 	private const float HORIZONTAL_STEP_OF_NEXT_PLANT = 2.0f; 
 	private const float VERTICAL_STEP_OF_NEXT_PLANT = 2.0f;
@@ -426,48 +426,48 @@ public class GardenBedGen : MonoBehaviour
 			bedsDictionary.Add(name, new PlantBed(nameOfNewPlant));
 		}
 
-		string posVicPath = "stateVisuals/AnimatedStateVisualizer_"+state;
-		GameObject displit = Resources.Load(posVicPath) as GameObject;
+		string visualizerPath = "stateVisuals/AnimatedStateVisualizer_"+state;
+		GameObject visualizerPrefab = Resources.Load(visualizerPath) as GameObject;
 
-		if(displit == null)
+		if(visualizerPrefab == null)
 		{
-			Debug.LogError("PREFAB FUCCKED UP !!!!! path="+posVicPath);
+			Debug.LogError("PREFAB FUCCKED UP !!!!! path="+visualizerPath);
 			// Returning here skips the plant models, but the counters and the ground patch above
 			// are already updated.
 			return;
 		}
 
-		GameObject posVisualizer = (GameObject)Instantiate(displit);
+		GameObject posVisualizer = (GameObject)Instantiate(visualizerPrefab);
 		posVisualizer.transform.position = bedGameObject.transform.position;
 		posVisualizer.transform.parent = bedGameObject.transform;
 
-		Vector3 cuttentPosition = currentPlantBedPosition;
+		Vector3 currentPosition = currentPlantBedPosition;
 		// The grid starts 2 units back on x and z, so with 3 rows and 3 columns at a step of 2 it
 		// covers -2 to +2 around the bed centre.
-		cuttentPosition = new Vector3 (cuttentPosition.x - VERTICAL_STEP_OF_NEXT_PLANT, cuttentPosition.y, cuttentPosition.z - HORIZONTAL_STEP_OF_NEXT_PLANT);
+		currentPosition = new Vector3 (currentPosition.x - VERTICAL_STEP_OF_NEXT_PLANT, currentPosition.y, currentPosition.z - HORIZONTAL_STEP_OF_NEXT_PLANT);
 
-		for (int i = 0; i < ONE_BED_HORIZONTAL_COUT_OF_PLANTS; i++)
+		for (int i = 0; i < ONE_BED_HORIZONTAL_COUNT_OF_PLANTS; i++)
 		{
 			//шаг вертикального расположения следующего растения
 			float verticalStep = i * VERTICAL_STEP_OF_NEXT_PLANT;
 			// Each row also places one extra model at its row start, on top of the three column
 			// models below.
 			GameObject plantModel = (GameObject)Instantiate (Resources.Load ("Plants/"+nameOfNewPlant + "_" + state));
-			plantModel.transform.position = new Vector3(cuttentPosition.x + verticalStep, cuttentPosition.y, cuttentPosition.z);
+			plantModel.transform.position = new Vector3(currentPosition.x + verticalStep, currentPosition.y, currentPosition.z);
 			plantModel.transform.rotation = plantModel.transform.rotation*Quaternion.Euler(Random.Range(-10, 10), 0, 0);
 			//добавляем растения в виде дочерних элементов грядке, в дальнейшее пригодится для удобного удаление всех детей при смене состояния
 			plantModel.transform.parent = bedGameObject.transform;
 
 			bedsDictionary[nameOfBed].AddModel (plantModel);
 
-			for (int j = 0; j < ONE_BED_VERTICAL_COUT_OF_PLANTS; j++)
+			for (int j = 0; j < ONE_BED_VERTICAL_COUNT_OF_PLANTS; j++)
 			{
 				//шаг горизонтального расположения следующего растения
 				float horizontalStep = j * HORIZONTAL_STEP_OF_NEXT_PLANT;
 				// The three column models load from the lowercase "plants/" path while the row
 				// model above uses "Plants/".
 				GameObject plantModelSub = (GameObject)Instantiate (Resources.Load ("plants/"+nameOfNewPlant + "_" + state));
-				plantModelSub.transform.position = new Vector3(cuttentPosition.x + verticalStep, cuttentPosition.y, cuttentPosition.z + horizontalStep);
+				plantModelSub.transform.position = new Vector3(currentPosition.x + verticalStep, currentPosition.y, currentPosition.z + horizontalStep);
 
 				Vector3 randRotation = new Vector3(Random.Range(-5.0f, 5.0f), Random.Range(0f, 180f), Random.Range(-5.0f, 5.0f));
 				// Each sub model's turn is applied on top of its row model's tilted rotation.
@@ -496,12 +496,12 @@ public class GardenBedGen : MonoBehaviour
 	/// <summary>
 	/// инициализирует уровень по его номеру, юзает конечно массив, заполнянный LevelsSetup, но лучше это унести)
 	/// </summary>
-	/// <param name="leverNumber">Lever number.</param>
-	public void LoadLevel(int leverNumber)
+	/// <param name="levelNumber">Level number.</param>
+	public void LoadLevel(int levelNumber)
 	{
 		// Beds must be registered in the dictionary first; RefreshUnUsableBeds hides every child
 		// not found there.
-		InstanciateAllPlantsInBeds (leverNumber);
+		InstanciateAllPlantsInBeds (levelNumber);
 		RefreshUnUsableBeds ();
 	}
 

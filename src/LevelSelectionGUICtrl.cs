@@ -18,7 +18,7 @@ using System.Collections.Generic;
 		
 		public void ShowGUI()
 		{
-			SoundFactory.instance.PLayMusic("music_Menu");
+			SoundFactory.instance.PlayMusic("music_Menu");
 			m_view.gameObject.SetActive(true);
 			UpdateGUI();
 		}

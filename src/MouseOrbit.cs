@@ -21,13 +21,13 @@ public class MouseOrbit : MonoBehaviour {
 	bool isMobile;
 	private Rect workInRect = new Rect (0,0,0,0);
 	[Range(0,1)]
-	private float workInrectCoeficent = 0.55f;
+	private float workInRectCoefficient = 0.55f;
 	private float x = 0.0f;
 	private float y = 0.0f;
 	
 	private float turnSpeed = 10.0f;
 	
-	private float sencivity;
+	private float sensitivity;
 	private float currentInches = 0.0f;
 	private BoxCollider boxCollider;
 
@@ -36,9 +36,9 @@ public class MouseOrbit : MonoBehaviour {
 	void Start () {
 		// Input area is the central 55% of the screen, shifted right by a tenth of the screen
 		// width.
-		workInRect = new Rect (Screen.width / 2 - Screen.width / 2 * workInrectCoeficent + Screen.width / 10,Screen.height / 2 - Screen.height / 2 * workInrectCoeficent,Screen.width * workInrectCoeficent,Screen.height * workInrectCoeficent);
+		workInRect = new Rect (Screen.width / 2 - Screen.width / 2 * workInRectCoefficient + Screen.width / 10,Screen.height / 2 - Screen.height / 2 * workInRectCoefficient,Screen.width * workInRectCoefficient,Screen.height * workInRectCoefficient);
 		isMobile = true;
-		CalculateSensivity();
+		CalculateSensitivity();
 		
 		// Distance is taken from the starting placement, so target must be assigned before Start.
 		this.distance = Vector3.Distance(transform.position, target.transform.position);
@@ -52,11 +52,11 @@ public class MouseOrbit : MonoBehaviour {
 			rigidbody.freezeRotation = true;
 	}
 	
-	void CalculateSensivity(){
+	void CalculateSensitivity(){
 		float curInch = ScreenInch();
 		
 		// Rotation speed scales with the screen diagonal; e.g. a 5-inch diagonal gives 0.1.
-		sencivity = curInch / 50;
+		sensitivity = curInch / 50;
 		currentInches = curInch;
 	}
 	
@@ -81,8 +81,8 @@ public class MouseOrbit : MonoBehaviour {
 		if(Input.touchCount == 1){
 			if(Input.GetTouch(0).phase == TouchPhase.Moved){
 				touch = Input.GetTouch(0);
-				x += touch.deltaPosition.x * xSpeed * Time.deltaTime * sencivity;
-				y -= touch.deltaPosition.y * ySpeed * Time.deltaTime * sencivity;
+				x += touch.deltaPosition.x * xSpeed * Time.deltaTime * sensitivity;
+				y -= touch.deltaPosition.y * ySpeed * Time.deltaTime * sensitivity;
 			}
 		}
 	}
@@ -99,8 +99,8 @@ public class MouseOrbit : MonoBehaviour {
 		}
 		
 		if(mousePressed){
-			x += Input.GetAxis("Mouse X") * xSpeed * Time.deltaTime * sencivity;
-			y -= Input.GetAxis("Mouse Y") * ySpeed * Time.deltaTime * sencivity;
+			x += Input.GetAxis("Mouse X") * xSpeed * Time.deltaTime * sensitivity;
+			y -= Input.GetAxis("Mouse Y") * ySpeed * Time.deltaTime * sensitivity;
 		}
 	}
 	

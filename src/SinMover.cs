@@ -27,9 +27,9 @@ public class SinMover : MonoBehaviour
 
 	System.Collections.IEnumerator StartWait()
 	{
-		float randomeTime = Random.Range(0f, RandomTime);
+		float randomTime = Random.Range(0f, RandomTime);
 		
-		yield return new WaitForSeconds(randomeTime);
+		yield return new WaitForSeconds(randomTime);
 
 		isMoveAllow = true;
 	

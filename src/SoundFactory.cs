@@ -53,7 +53,7 @@ public class SoundFactory : MonoBehaviour
 		}
 	}
 
-	public void PLayMusic(string name)
+	public void PlayMusic(string name)
 	{
 		StopMusic();
 		music = GetSource(name);

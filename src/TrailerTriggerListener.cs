@@ -21,9 +21,9 @@ public class TrailerTriggerListener : MonoBehaviour
 		{
 			if (other.gameObject.GetComponent<TrailerZoneTriggerListener>())
 			{
-				TrailerZoneTriggerListener colliderListener = other.gameObject.GetComponent<TrailerZoneTriggerListener>();
+				TrailerZoneTriggerListener zoneListener = other.gameObject.GetComponent<TrailerZoneTriggerListener>();
 
-				if (colliderListener.NameOfCheckingGameObj == transform.root.name)
+				if (zoneListener.NameOfCheckingGameObj == transform.root.name)
 				{
 					isInZone = true;
 				}

@@ -54,7 +54,7 @@ public class TutorialChecker : MonoBehaviour {
 		{
 			// Trailer references must be found before the level cases below, which activate and
 			// deactivate them.
-			FindtrailersInScene();
+			FindTrailersInScene();
 			switch(LevelManager.instance.currentLevel.levelNumber)
 			{
 						case 1:
@@ -69,7 +69,7 @@ public class TutorialChecker : MonoBehaviour {
 							isTutorStarted=true;
 			
 							PositionCar("tutorial_2_transform");
-							HighlightZoneToState(HilightZones.state0);
+							HighlightZoneToState(HighlightZones.state0);
 							// Levels 2 and 4 to 7 start unhitched, with only the plowing trailer
 							// left visible and its parking zone highlighted.
 							TrailerState1.SetActive(false);
@@ -84,14 +84,14 @@ public class TutorialChecker : MonoBehaviour {
 							// Level 3 starts hitched, but still highlights the plowing trailer's
 							// zone because its last step is parking that trailer.
 							CarConnector.instance.ConnectForTutor(TrailerState0);
-							HighlightZoneToState(HilightZones.state0);
+							HighlightZoneToState(HighlightZones.state0);
 							SetTextToGUILabel("Plow the garden beds".ToUpper());
 							break;
 						case 4:
 							isTutorStarted=true;
 							
 							PositionCar("tutorial_2_transform");
-							HighlightZoneToState(HilightZones.state0);
+							HighlightZoneToState(HighlightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -101,7 +101,7 @@ public class TutorialChecker : MonoBehaviour {
 							isTutorStarted=true;
 							PositionCar("tutorial_2_transform");//указания машинки
 							
-							HighlightZoneToState(HilightZones.state0);
+							HighlightZoneToState(HighlightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -111,7 +111,7 @@ public class TutorialChecker : MonoBehaviour {
 							isTutorStarted=true;
 							PositionCar("tutorial_2_transform");//указания машинки
 							
-							HighlightZoneToState(HilightZones.state0);
+							HighlightZoneToState(HighlightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -122,7 +122,7 @@ public class TutorialChecker : MonoBehaviour {
 							
 							PositionCar("tutorial_2_transform");//указания машинки
 							
-							HighlightZoneToState(HilightZones.state0);
+							HighlightZoneToState(HighlightZones.state0);
 							TrailerState1.SetActive(false);
 							TrailerState2.SetActive(false);
 							TrailerState3.SetActive(false);
@@ -212,7 +212,7 @@ public class TutorialChecker : MonoBehaviour {
 					break;
 				case 4:
 					// The trailer is told apart by its GameObject name, which must match the names
-					// searched in FindtrailersInScene.
+					// searched in FindTrailersInScene.
 					if(CarConnector.instance.CurrentState==TrailerConnectorState.connected && CarConnector.instance.GetCurentConectedTrailerName()=="state_0")
 					{
 						SetTextToGUILabel("Good! Prepare all garden beds".ToUpper());
@@ -242,7 +242,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)//GET TO THE NEXT TRAILER
 					{
 						SetTextToGUILabel("Join the next trailer to plant seeds".ToUpper());
-						HighlightZoneToState(HilightZones.state1);
+						HighlightZoneToState(HighlightZones.state1);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(true);
 						TrailerState2.SetActive(false);
@@ -273,7 +273,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)//GET TO THE NEXT TRAILER
 					{
 						SetTextToGUILabel("Join the next trailer to plant seeds".ToUpper());
-						HighlightZoneToState(HilightZones.state1);
+						HighlightZoneToState(HighlightZones.state1);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(true);
 						TrailerState2.SetActive(false);
@@ -293,7 +293,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()*2==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)
 					{
 						 SetTextToGUILabel("You're smart! Now join the sprinkler to water plants".ToUpper());
-						HighlightZoneToState(HilightZones.state2);
+						HighlightZoneToState(HighlightZones.state2);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(false);
 						TrailerState2.SetActive(true);
@@ -326,7 +326,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)//GET TO THE NEXT TRAILER
 					{
 						SetTextToGUILabel("Join the next trailer to plant seeds".ToUpper());
-						HighlightZoneToState(HilightZones.state1);
+						HighlightZoneToState(HighlightZones.state1);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(true);
 						TrailerState2.SetActive(false);
@@ -344,7 +344,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()*2==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)
 					{
 						 SetTextToGUILabel("You're smart! Now join the sprinkler to water plants".ToUpper());
-						HighlightZoneToState(HilightZones.state2);
+						HighlightZoneToState(HighlightZones.state2);
 						TrailerState0.SetActive(false);
 						TrailerState1.SetActive(false);
 						TrailerState2.SetActive(true);
@@ -365,7 +365,7 @@ public class TutorialChecker : MonoBehaviour {
 						TrailerState1.SetActive(false);
 						TrailerState2.SetActive(false);
 						TrailerState3.SetActive(true);
-						HighlightZoneToState(HilightZones.state3);
+						HighlightZoneToState(HighlightZones.state3);
 						
 					}
 					
@@ -384,7 +384,7 @@ public class TutorialChecker : MonoBehaviour {
 					if(GardenBedGen.instance.GetCountOfBeds()*4==GardenBedGen.instance.GetCountOfFinishOneStateBed()  && GardenBedGen.instance.GetCountOfBeds()!=0 && CarConnector.instance.CurrentState==TrailerConnectorState.none)
 					{
 						 SetTextToGUILabel("Excellent ! Park the tractor to finish the level. You learnt all steps. In Next level try yourself without tutorial".ToUpper());
-						HighlightZoneToState(HilightZones.tractor);
+						HighlightZoneToState(HighlightZones.tractor);
 							
 					}
 					break;
@@ -393,7 +393,7 @@ public class TutorialChecker : MonoBehaviour {
 	/// <summary>
 	/// Selects which marker prefab gives the shared highlight its position and rotation.
 	/// </summary>
-	enum HilightZones
+	enum HighlightZones
 	{
 		tractor,
 		state0,
@@ -402,44 +402,44 @@ public class TutorialChecker : MonoBehaviour {
 		state3
 	}
 
-	HilightZones hilightZone;
-	GameObject hilightZoneObject;
+	HighlightZones highlightZone;
+	GameObject highlightZoneObject;
 	/// <summary>
 	/// Creates the single highlight object on first use and then only moves it to the pose of a
 	/// marker prefab.
 	/// </summary>
-	void HighlightZoneToState(HilightZones zone)
+	void HighlightZoneToState(HighlightZones zone)
 	{
-		if(!hilightZoneObject)
+		if(!highlightZoneObject)
 		{
-			hilightZoneObject=GameObject.Instantiate(Resources.Load("HighlightZone")) as GameObject;
+			highlightZoneObject=GameObject.Instantiate(Resources.Load("HighlightZone")) as GameObject;
 		}
 		switch(zone)
 		{
-			case HilightZones.tractor:
-			GameObject TractorParkHightLight= Resources.Load("HighLighPos_tractorP") as GameObject;
-				hilightZoneObject.transform.position=TractorParkHightLight.transform.position;
-			hilightZoneObject.transform.rotation=TractorParkHightLight.transform.rotation;
+			case HighlightZones.tractor:
+			GameObject tractorParkHighlight= Resources.Load("HighLighPos_tractorP") as GameObject;
+				highlightZoneObject.transform.position=tractorParkHighlight.transform.position;
+			highlightZoneObject.transform.rotation=tractorParkHighlight.transform.rotation;
 			break;
-			case HilightZones.state0:
+			case HighlightZones.state0:
 				GameObject object0 = Resources.Load("HighLighPos_state_0")as GameObject;
-				hilightZoneObject.transform.position=object0.transform.position;
-				hilightZoneObject.transform.rotation=object0.transform.rotation;
+				highlightZoneObject.transform.position=object0.transform.position;
+				highlightZoneObject.transform.rotation=object0.transform.rotation;
 			break;
-			case HilightZones.state1:
+			case HighlightZones.state1:
 				GameObject object1 = Resources.Load("HighLighPos_state_1")as GameObject;
-				hilightZoneObject.transform.position=object1.transform.position;
-				hilightZoneObject.transform.rotation=object1.transform.rotation;
+				highlightZoneObject.transform.position=object1.transform.position;
+				highlightZoneObject.transform.rotation=object1.transform.rotation;
 			break;
-			case HilightZones.state2:
+			case HighlightZones.state2:
 				GameObject object2 = Resources.Load("HighLighPos_state_2")as GameObject;
-				hilightZoneObject.transform.position=object2.transform.position;
-				hilightZoneObject.transform.rotation=object2.transform.rotation;
+				highlightZoneObject.transform.position=object2.transform.position;
+				highlightZoneObject.transform.rotation=object2.transform.rotation;
 			break;
-			case HilightZones.state3:
+			case HighlightZones.state3:
 				GameObject object3 = Resources.Load("HighLighPos_state_3")as GameObject;
-				hilightZoneObject.transform.position=object3.transform.position;
-				hilightZoneObject.transform.rotation=object3.transform.rotation;
+				highlightZoneObject.transform.position=object3.transform.position;
+				highlightZoneObject.transform.rotation=object3.transform.rotation;
 			break;
 		}
 
@@ -453,11 +453,11 @@ public class TutorialChecker : MonoBehaviour {
 	/// </summary>
 	void ShowHighLightZone(bool on)
 	{
-		if(!hilightZoneObject)
+		if(!highlightZoneObject)
 		{
 			return;
 		}
-		hilightZoneObject.SetActive(on);
+		highlightZoneObject.SetActive(on);
 	}
 
 	void Awake()
@@ -473,7 +473,7 @@ public class TutorialChecker : MonoBehaviour {
 	/// Looks up trailers by their exact scene names. Any that are missing keep their earlier value
 	/// and log an error, and the SetActive calls on them will fail.
 	/// </summary>
-	void FindtrailersInScene()
+	void FindTrailersInScene()
 	{
 		// Inactive objects are not returned by GameObject.Find, so this must run before any
 		// trailer is hidden.
@@ -545,9 +545,9 @@ public class TutorialChecker : MonoBehaviour {
 	/// </summary>
 	void PositionCar(string prefabNamePos)
 	{
-		GameObject tutorialCarLeftTop = GameObject.Instantiate(Resources.Load(prefabNamePos)) as GameObject;
-		car.transform.position=tutorialCarLeftTop.transform.position;
-		car.transform.rotation=tutorialCarLeftTop.transform.rotation;
+		GameObject carPose = GameObject.Instantiate(Resources.Load(prefabNamePos)) as GameObject;
+		car.transform.position=carPose.transform.position;
+		car.transform.rotation=carPose.transform.rotation;
 	}
 }
 
