@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>One test a job of the design, each played from the start.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, each played from the start.</summary>
+public class GameTests
 {
 	[Fact]
 	public void SplashGivesWayToTheStartScreenOverTheFieldAndEscapeQuits()
