@@ -50,8 +50,8 @@ public class CollisionDetector : MonoBehaviour
 
 	public void OnCollision(Collision collision)
 	{
-		// Compares the layer number as text. Only collisions with layer 8 objects cost health.
-		if (collision.collider.gameObject.layer.ToString() != "8")
+		// Only collisions with layer 8 objects cost health.
+		if (collision.collider.gameObject.layer != 8)
 			return;
 		
 		addons.OnCollision(collision.relativeVelocity);
