@@ -119,7 +119,7 @@ public class MouseOrbit : MonoBehaviour {
 			// Pitch is clamped to 10 to 50 degrees; yaw wraps freely.
 			y = ClampAngle(y, yMinLimit, yMaxLimit);
 			Quaternion rotation = Quaternion.Euler(y, x, 0);
-			transform.rotation = Quaternion.Euler(y, x, 0);
+			transform.rotation = rotation;
 			
 			// Orbit position is distance units behind the target along the camera's rotated
 			// forward axis.
